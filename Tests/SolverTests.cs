@@ -67,6 +67,20 @@ namespace DraraTra.Tests
         }
 
         [Fact]
+        public void VyplnZoznamSpatnychSusedov_KazdaHranaJeAjOpacne()
+        {
+            Solver solver = Nacitaj(false, false);
+            solver.VyplnZoznamSpatnychSusedov();
+
+            foreach (KeyValuePair<string, Vrchol> entry in solver.vrcholy)
+            {
+                var ocakavane = solver.vrcholy.Where(v => v.Value.susedia.ContainsKey(entry.Key))
+                    .ToDictionary(v => v.Key, v => v.Value.susedia[entry.Key]);
+                Assert.Equal(ocakavane.OrderBy(p => p.Key), entry.Value.jasomsused.OrderBy(p => p.Key));
+            }
+        }
+
+        [Fact]
         public void PrevedVypocet_PodlaCasu_CestaZoStartuDoCiela()
         {
             Solver solver = Nacitaj(true, false);

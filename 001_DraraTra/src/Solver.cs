@@ -163,10 +163,10 @@ namespace DraraTra
         {
             foreach (KeyValuePair<string, Vrchol> entry in vrcholy)
             {
-                // This must reset every vertex before any reverse edge is added, but the foreach
-                // only resets them one at a time, so an edge added to a vertex visited later is
-                // wiped by that vertex's own reset.
                 entry.Value.jasomsused = new Dictionary<string, int>();    // inicializacia
+            }
+            foreach (KeyValuePair<string, Vrchol> entry in vrcholy)
+            {
                 foreach (KeyValuePair<string, int> suseda in entry.Value.susedia)
                 {
                     // Builds the reverse edges used by the rear search. It throws if a neighbour
