@@ -94,10 +94,9 @@ namespace DraraTra
                 Svstup = subor.ReadLine();
                 while(Svstup != null)
 	            {
-                    // When the separator read at the end of the previous record returns null, this
-                    // read also gets null and Split throws; the catch turns that end-of-file into
-                    // a false result, so a complete file still reports failure.
+                    // A separator line after the last record leaves nothing more to read.
                     Svstup = subor.ReadLine();
+                    if (Svstup == null) break;
                     String[] vstup = Svstup.Split(delimiter, StringSplitOptions.RemoveEmptyEntries);
                     switch (vstup[0])
                     {
@@ -152,6 +151,7 @@ namespace DraraTra
             }
             catch
             {
+                subor.Close();
                 return false;
             }
             return true;
@@ -228,6 +228,7 @@ namespace DraraTra
                 // premenne pre moje casy
 
                 najlepsieBody = 0;
+                bodyBody = 0;
                 najlepsiCas = 0;
                 aktualnyCas = 0;
                 pocetBodov = 0;
@@ -526,21 +527,28 @@ namespace DraraTra
                     return;
                 }
                 // If no join is found, the longer side loses its last step and the search tries
-                // again from the earlier vertex and time. The recursion ends when both lists are
-                // empty.
+                // again from the earlier vertex and time; an emptied rear stack leaves the finish at
+                // the race length. The recursion ends when both lists are empty.
                 if (najlepsieVysledkyFront.Count > najlepsieVysledkyBack.Count)
                 {
                     najlepsieVysledkyFront.Remove(najlepsieVysledkyFront[najlepsieVysledkyFront.Count - 1]);
-                    start = najlepsieVysledkyFront[najlepsieVysledkyFront.Count - 1].vrchol;
-                    aktualnyCas = najlepsieVysledkyFront[najlepsieVysledkyFront.Count - 1].time;
+                    if (najlepsieVysledkyFront.Count > 0)
+                    {
+                        start = najlepsieVysledkyFront[najlepsieVysledkyFront.Count - 1].vrchol;
+                        aktualnyCas = najlepsieVysledkyFront[najlepsieVysledkyFront.Count - 1].time;
+                    }
                     konecik = koniec;
                 }
                 else
                 {
                     najlepsieVysledkyBack.Pop();
-                    // Peek throws if the pop above has emptied the rear stack.
-                    konecik = najlepsieVysledkyBack.Peek().vrchol;
-                    aktualnyCasRear = najlepsieVysledkyBack.Peek().time;
+                    konecik = pomKoniec;
+                    aktualnyCasRear = dlzkaTrvania;
+                    if (najlepsieVysledkyBack.Count > 0)
+                    {
+                        konecik = najlepsieVysledkyBack.Peek().vrchol;
+                        aktualnyCasRear = najlepsieVysledkyBack.Peek().time;
+                    }
                 }
                 DualWork(start, konecik);
             }
@@ -653,7 +661,7 @@ namespace DraraTra
                 {
                     // The rear best is updated only for edges that no longer fit in the time; a
                     // later time is better here, because this search runs backwards.
-                    if (aktualBody > najlepsieBody || (aktualBody == najlepsieBody && aktualCas > najlepsiCas))
+                    if (aktualBody > najlepsieBody || (aktualBody == najlepsieBody && aktualCas > najlepsiCasRear))
                     {
                         najlepsieBody = aktualBody;
                         najlepsiCasRear = aktualCas;
