@@ -20,7 +20,7 @@ namespace DraraTra
             this.kontrola = kontrola;
             this.stanoviste = stanoviste;
             this.otvorenie = otvorenie;
-            this.zatvorenie = zatvorenie; ;
+            this.zatvorenie = zatvorenie;
             this.body = body;
             susedia = new Dictionary<string, int>();
             jasomsused = new Dictionary<string, int>();
@@ -37,7 +37,7 @@ namespace DraraTra
             // Dictionary.Add throws on a duplicate key, so this check must run before the Add.
             if (kluceSusedov.Contains(klucVrcholu))
             {
-                return; // Zabr√°nenie duplikovanej√∫m kƒæ√∫ƒçom
+                return; // Zabránenie duplikovaným kľúčom
             }
             // Both collections are updated together so susedia and kluceSusedov always hold the
             // same keys.
