@@ -131,7 +131,7 @@ namespace DraraTra
                     }
                     Svstup = subor.ReadLine();
                     int pocSusedov = Int32.Parse(Svstup);
-                    for (int i = 0; i < (pocSusedov); i++)
+                    for (int i = 0; i < pocSusedov; i++)
                     {
                         Svstup = subor.ReadLine();
                         String[] vstup2 = Svstup.Split(delimiter, StringSplitOptions.RemoveEmptyEntries);
@@ -271,7 +271,7 @@ namespace DraraTra
             // The forward greedy phase uses only the first 65 % of the race time; the rest is left
             // for the backward and DFS phases. Example: 300 minutes allow the forward phase to go
             // on while the clock is below 195.
-            while ((aktualnyCas < dlzkaTrvania * 0.65))
+            while (aktualnyCas < dlzkaTrvania * 0.65)
             {
                 // enumerator
 
@@ -493,14 +493,13 @@ namespace DraraTra
                 pouzitie[entry.Key] = false;
             }
 
-            Vrchol temp = start;
             Vrchol konecik = koniec;
 
             // One more than the rear clock, so any arrival at or before the rear clock is accepted
             // as a first result.
             najlepsiCas = aktualnyCasRear + 1;
             pomHash = String.Format("{0}-{1}", konecik.kontrola, konecik.stanoviste);
-            DFS(temp, koniec, aktualnyCasRear - aktualnyCas, aktualnyCas);
+            DFS(start, koniec, aktualnyCasRear - aktualnyCas, aktualnyCas);
             if (dualVysledky.Count > 0)
             {
                 for (int i = 0; i < najlepsieVysledkyFront.Count; i++)
@@ -698,7 +697,7 @@ namespace DraraTra
             for(int i = 0; i < pocet; i++)
 	        {
                 int min = kontroly.Min();
-                kontroly.Remove(kontroly.Min());
+                kontroly.Remove(min);
                 for(int j = 0; j < pocetStanovist; j++)
 	            {
                     // Row i holds the smallest remaining control number, and column j its station
@@ -781,9 +780,9 @@ namespace DraraTra
             for (int i = 1; i <= length; i++)
             {
                 int index = 0;
-                // 32767 acts as a sentinel larger than any opening time; orders by opening,
-                // earliest first.
-                int min = 32767;
+                // Int16.MaxValue acts as a sentinel larger than any opening time; orders by
+                // opening, earliest first.
+                int min = Int16.MaxValue;
                 for (int j = 0; j < list.Count; j++)
                 {
                     if (list[j].otvorenie >= min) continue; 
@@ -805,8 +804,8 @@ namespace DraraTra
                 }
 
                 // The search depth is limited to 8 edges for each leg between two planned stops.
-                bool sold = NajdiCestu(temp[d], temp[p], String.Format("{0}-{1}", temp[d].kontrola, temp[d].stanoviste), aktualnyCas, vybraneBody, 8);
-                if (sold == true)
+                bool najdena = NajdiCestu(temp[d], temp[p], String.Format("{0}-{1}", temp[d].kontrola, temp[d].stanoviste), aktualnyCas, vybraneBody, 8);
+                if (najdena == true)
                 {
                     while(najlepsieVysledkyBack.Count > 0)
                     {
@@ -857,12 +856,12 @@ namespace DraraTra
                 pouzitie[hash] = true;
                 foreach (KeyValuePair<string, int> suseda in start.susedia)
                 {
-                    bool sold = false;
+                    bool najdena = false;
                     if (!pouzitie[suseda.Key])
                     {
-                        sold = NajdiCestu(vrcholy[suseda.Key], koniec, suseda.Key, aktualTime + suseda.Value, vybraneBody, counter - 1);
+                        najdena = NajdiCestu(vrcholy[suseda.Key], koniec, suseda.Key, aktualTime + suseda.Value, vybraneBody, counter - 1);
                     }
-                    if (sold == true)
+                    if (najdena == true)
                     {
                         // Points are added as the route unwinds, only for vertices that are open
                         // when passed; start, finish and cross vertices (control 0) are not
