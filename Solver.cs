@@ -47,7 +47,7 @@ namespace DraraTra
         List<Vysledok> najlepsieVysledkyFront;              // zoznam vsetkych dosiahnutych vrcholov s atrybutmi v dual
         Stack<Vysledok> najlepsieVysledkyBack;              // stack vsetkych dosiahnutych vrcholov s atrybutmi v dual
         Stack<Vysledok> dualVysledky;                       // stack vsetkych dosiahnutych vrcholov s atrybutmi v dual
-        public int pocetCross = 0;                          // premenna ukladajuca pocet nacitanych bodovanych kontrol
+        public int pocetBodovanychKontrol = 0;              // premenna ukladajuca pocet nacitanych bodovanych kontrol
         public List<Vysledok> cestaCas;                     // premenna ukladajuca vysledny zoznam vrcholov s atrubutmi ako bolo cielom pocitat cez cas
         public int casCas = 0;                              // premenna ukladajuca cas sposobeny cestou unkcie pocitania podla casu
         public int bodyCas = 0;                             // premenna ukladajuca body sposobene cestou unkcie pocitania podla casu
@@ -126,7 +126,7 @@ namespace DraraTra
                             int ot = 60 * Int32.Parse(vstup[2]) + Int32.Parse(vstup[3]);
                             int zat = 60 * Int32.Parse(vstup[4]) + Int32.Parse(vstup[5]);
                             aktualnyVrchol = new Vrchol(Int32.Parse(vstup[0]), Int32.Parse(vstup[1]), ot, zat, Int32.Parse(vstup[6]));
-                            pocetCross++;
+                            pocetBodovanychKontrol++;
                             break;
                     }
                     Svstup = subor.ReadLine();

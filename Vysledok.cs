@@ -7,7 +7,8 @@ namespace DraraTra
         public bool press;
 
         /// <summary>
-        /// Records one stop, its time and whether it was visited.
+        /// Records one stop, its time and whether fewer than the allowed delay is left there
+        /// before the control closes.
         /// </summary>
         public Vysledok(Vrchol vrchol, int time, bool press)
         {
